@@ -1,0 +1,14 @@
+using System.Runtime.InteropServices;
+
+namespace FendaTix
+{
+    public class RemoveStatusMonitorScn
+    {
+        [DllImport("StatusMonitorReg\\SetStMonScnReg.dll", EntryPoint = "RemoveStsmonReg", CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+        public static extern void RemoveStsmonReg(string printerDriverName);
+        public static void RemoveRegistry(string modelIFKey)
+        {
+            RemoveStsmonReg(modelIFKey);
+        }
+    }
+}

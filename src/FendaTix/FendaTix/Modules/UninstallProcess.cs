@@ -1,0 +1,402 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace FendaTix
+{
+    public class UninstallProcess
+    {
+        private static class CmdLineConstants
+        {
+            public const string ModelIFKey = "/ModelIFKey";
+
+            public const string CompanyName = "/CompanyName";
+        }
+
+        public string ModelIFKey
+        {
+            get;
+            private set;
+        }
+        public string CompanyName
+        {
+            get;
+        }
+
+        public UninstallProcess()
+        {
+            CompanyName = GetCommandLineData(CmdLineConstants.CompanyName);
+        }
+
+        public List<string> EnumrateTargetModelIFKey()
+        {
+            List<string> modelIFKeylist = new List<string>();
+
+            if (!string.IsNullOrEmpty(GetCommandLineData(CmdLineConstants.ModelIFKey)) &&
+                !string.IsNullOrEmpty(CompanyName))
+            {
+                if (string.Equals(GetCommandLineData(CmdLineConstants.ModelIFKey), "ALL", StringComparison.OrdinalIgnoreCase))
+                {
+                    modelIFKeylist.AddRange(RemoveInstalledInformation.EnumrateModelIFKey(CompanyName));
+                }
+                else
+                {
+                    modelIFKeylist.Add(GetCommandLineData(CmdLineConstants.ModelIFKey));
+                }
+            }
+
+            return modelIFKeylist;
+        }
+
+        public void SetModelIFKey(string modelIFKey)
+        {
+            ModelIFKey = modelIFKey;
+        }
+
+        /// <summary>
+        /// Close process for uninstall
+        /// </summary>
+        public void CloseApplications()
+        {
+            CloseApplication.CloseStaturMonitor();
+            CloseApplication.CloseControlCente4();
+            CloseApplication.CloseBrLauncer(CompanyName);
+            CloseApplication.CloseBrotherHelp(CompanyName);
+        }
+
+        public bool DeleteDrivers()
+        {
+            bool isSuccess = true;
+
+            bool removeResult = RemoveDriver.RemovePnPDriver(ModelIFKey);
+
+            if (isSuccess)
+            {
+                isSuccess = removeResult;
+            }
+
+
+            // スキャナドライバを削除する
+            RemoveBrMfInfo brMfInfo = new RemoveBrMfInfo(ModelIFKey);
+            string netScnHardwareID = brMfInfo.GetBrMfInfoStringValue("NetScnHardwareID");
+
+            if (!string.IsNullOrEmpty(netScnHardwareID))
+            {
+                removeResult = RemoveDriver.RemoveNetScanDriver(netScnHardwareID);
+
+                if (isSuccess)
+                {
+                    isSuccess = removeResult;
+                }
+            }
+
+            // TWAIN フォルダ下のドライバを削除する
+            string drvPath = brMfInfo.GetBrMfInfoStringValue("TwainPath");
+            if (Directory.Exists(drvPath))
+            {
+                try
+                {
+                    Directory.Delete(drvPath, true);
+                }
+                catch
+                {
+                }
+            }
+
+            return isSuccess;
+        }
+
+        public void DeleteStsMonInfo()
+        {
+            RemoveBrMfInfo brMfInfo = new RemoveBrMfInfo(ModelIFKey);
+
+            int scannerType = brMfInfo.GetBrMfInfoIntValue("ScannerType");
+
+            if (scannerType == 2)
+            {
+                RemoveStatusMonitorScn.RemoveRegistry(ModelIFKey);
+                return;
+            }
+
+            // PCL
+            string pCLDrvName = brMfInfo.GetBrMfInfoStringValue("PrinterDrvName");
+            if (!string.IsNullOrEmpty(pCLDrvName))
+            {
+                RemoveStatusMonitor.RemoveRegistry(pCLDrvName);
+            }
+            // PS
+            string pSDrvName = brMfInfo.GetBrMfInfoStringValue("PSDrvName");
+            if (!string.IsNullOrEmpty(pSDrvName))
+            {
+                RemoveStatusMonitor.RemoveRegistry(pSDrvName);
+            }
+        }
+
+        public void DeleteSoftwareUpdateNotificationInfo()
+        {
+            RemoveBrMfInfo brMfInfo = new RemoveBrMfInfo(ModelIFKey);
+
+            // PCL
+            string pCLDrvName = brMfInfo.GetBrMfInfoStringValue("PrinterDrvName");
+            if (!string.IsNullOrEmpty(pCLDrvName))
+            {
+                RemoveSoftwareUpdateNotification.RemoveRegistry(pCLDrvName);
+            }
+
+            // PS
+            string pSDrvName = brMfInfo.GetBrMfInfoStringValue("PSDrvName");
+            if (!string.IsNullOrEmpty(pSDrvName))
+            {
+                RemoveSoftwareUpdateNotification.RemoveRegistry(pSDrvName);
+            }
+        }
+
+        public void DeleteBrHelpInfo()
+        {
+            RemoveBrotherHelp.RemoveReg(ModelIFKey);
+
+            string rootPath = RemoveInstalledInformation.GetMsiPackageRegInfo(CompanyName, "BrotherHelp", "Path");
+
+            if (File.Exists(rootPath))
+            {
+                RemoveBrotherHelp.RemoveAutorunReg(rootPath);
+            }
+        }
+
+        public void DeleteCC4Info()
+        {
+            RemoveControlCenter4.RemoveModelIFRegistry(ModelIFKey);
+        }
+
+        public void DeleteBrLauncherInfo()
+        {
+            string brLauncherIniPath = RemoveInstalledInformation.GetMsiPackageRegInfo(CompanyName, "BrLauncher", "Path");
+
+            if (!string.IsNullOrEmpty(brLauncherIniPath))
+            {
+                RemoveBrLauncher.RemoveIniFile(ModelIFKey, brLauncherIniPath);
+            }
+        }
+
+        public void DeletePCFaxRxInfo()
+        {
+            string pcFaxRXPath = RemoveInstalledInformation.GetMsiPackageRegInfo(CompanyName, "PCFaxReceive", "Path");
+
+            if (File.Exists(pcFaxRXPath))
+            {
+                string folderPath = Path.GetDirectoryName(pcFaxRXPath);
+                if (!string.IsNullOrEmpty(folderPath))
+                {
+                    RemovePCFaxRx.RemoveIniInfo(ModelIFKey, folderPath);
+                }
+            }
+        }
+
+        public void DeleteRemoteSetupInfo()
+        {
+            string remoteSetupPath = RemoveInstalledInformation.GetMsiPackageRegInfo("Common", "RemoteSetup", "Path");
+
+            if (File.Exists(remoteSetupPath))
+            {
+                string folderPath = Path.GetDirectoryName(remoteSetupPath);
+
+                if (!string.IsNullOrEmpty(folderPath))
+                {
+                    RemoveRemoteSetup.DeleteBrMfRsIfIniInfo(folderPath, (ModelIFKey));
+                }
+            }
+        }
+
+        public void RemoveMsiAndDeleteInstInfoReg()
+        {
+            // アンインストール対象モデルの情報を取得する
+            RemoveBrMfInfo brMfInfo = new RemoveBrMfInfo(ModelIFKey);
+            string seriesId = brMfInfo.GetBrMfInfoStringValue("SeriesID");
+
+            // ドライバMSIの削除
+            if (!RemoveBrMfInfo.CheckSameSeriesModelExist(seriesId))
+            {
+                RemoveMsiPackage.RemoveDriverMsiPackage(CompanyName, seriesId);
+            }
+
+            // FAXドライバMSIの削除
+            string faxDrvVersion = brMfInfo.GetBrMfInfoStringValue("FaxDrvVersion");
+            if (!RemoveBrMfInfo.CheckSameFaxDrvVerModelExist(faxDrvVersion))
+            {
+                RemoveMsiPackage.RemoveFaxDriverMsiPackage(CompanyName, faxDrvVersion);
+            }
+
+            // MSIの削除判定と各種情報の削除
+            List<string> modelIFKeylist = RemoveInstalledInformation.EnumrateModelIFKey(CompanyName);
+            // アンインストール対象モデルが最後の1台の場合
+            if ((modelIFKeylist.Count == 1) && (string.Equals(ModelIFKey, modelIFKeylist[0], StringComparison.OrdinalIgnoreCase)))
+            {
+                // 会社部品MSIの削除
+                RemoveMsiPackage.RemoveCompanyMsiPackage(CompanyName, seriesId, CompanyName);
+
+                // 会社情報キーの削除
+                RemoveInstalledInformation.RemoveCompanyKey(CompanyName);
+            }
+            else
+            {
+                // モデルIFキーの削除
+                RemoveInstalledInformation.RemoveModelIFKey(CompanyName, ModelIFKey);
+            }
+
+            // DriverInstallerIF全体のモデルが最後の1台の場合
+            if (RemoveInstalledInformation.EnumrateCompanyKey().Count == 0)
+            {
+                // 共通機能(BrMfIfInst.dll)MSIの削除
+                RemoveMsiPackage.RemoveCompanyMsiPackage("Common", string.Empty, CompanyName);
+
+                // ドライバインストーラーIFのモデル一覧キーの削除
+                RemoveInstalledInformation.RemoveModelListKey();
+            }
+        }
+
+        public void DeleteAppUpdateReg()
+        {
+            RemoveBrMfInfo brMfInfo = new RemoveBrMfInfo(ModelIFKey);
+            string modelName = brMfInfo.GetBrMfInfoStringValue("ModelName");
+            if (!string.IsNullOrEmpty(modelName))
+            {
+                RemoveAppUpdate.RemoveInfo(CompanyName, modelName);
+            }
+        }
+
+        public void DeleteCreativeCenterLink()
+        {
+            string creativeCenterPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), CompanyName, "CreativeCenter");
+
+            string iconFilePath = Path.Combine(creativeCenterPath, @"cc.ico");
+
+            // 同時に削除されていなかったらCreativeCenterが生きているのでスキップ
+            if (!File.Exists(iconFilePath))
+            {
+                // リンクの削除
+                string creativeCenterLinkPath = Path.Combine(
+                        Environment.GetFolderPath(Environment.SpecialFolder.CommonDesktopDirectory),
+                        "Brother Creative Center.lnk"
+                        );
+                if (File.Exists(creativeCenterLinkPath))
+                {
+                    try
+                    {
+                        File.Delete(creativeCenterLinkPath);
+                    }
+                    catch
+                    {
+                    }
+                }
+
+                // 実フォルダの削除
+                if (Directory.Exists(creativeCenterPath))
+                {
+                    try
+                    {
+                        Directory.Delete(creativeCenterPath, true);
+                    }
+                    catch
+                    {
+                    }
+                }
+            }
+        }
+
+        public void DeleteUserGuide()
+        {
+            RemoveBrMfInfo brMfInfo = new RemoveBrMfInfo(ModelIFKey);
+            string seriesId = brMfInfo.GetBrMfInfoStringValue("SeriesID");
+
+            // マニュアルの削除
+            if (!RemoveBrMfInfo.CheckSameSeriesModelExist(seriesId))
+            {
+                string userGuidePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), CompanyName, "UserGuide", seriesId);
+
+                if (Directory.Exists(userGuidePath))
+                {
+                    try
+                    {
+                        DirectoryInfo dirInfo = new DirectoryInfo(userGuidePath);
+                        RemoveReadonlyAttribute(dirInfo);
+                        dirInfo.Delete(true);
+                    }
+                    catch(Exception ex)
+                    {
+                        MessageBox.Show(ex.Message);
+                    }
+                }
+
+                // CommonのPathを取得するが、ここで例外でることはまずないからキャッチ処理は組まない
+                string commonUserGuidePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), CompanyName, "UserGuide");
+
+                // フォルダが存在=ユーザガイドが0=最後だと判断して削除する。そうでないときは削除処理しない
+                if (Directory.Exists(commonUserGuidePath) && !Directory.EnumerateFileSystemEntries(commonUserGuidePath).Any())
+                {
+                    try
+                    {
+                        Directory.Delete(commonUserGuidePath, false);
+                    }
+                    catch
+                    {
+                    }
+                }
+            }
+        }
+
+        public void RemoveReadonlyAttribute(DirectoryInfo dirInfo)
+        {
+            //ディレクトリの属性を取得
+            if ((dirInfo.Attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
+            {
+                //ディレクトリの属性をNormalにする
+                dirInfo.Attributes = FileAttributes.Normal;
+            }
+
+            //ディレクトリ内のすべてのファイル、ディレクトリに対して、再帰的に同じ処理を行う
+            foreach (FileInfo fileInfo in dirInfo.GetFiles())
+            {
+                if ((fileInfo.Attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
+                {
+                    //ファイルの属性をNormalにする
+                    fileInfo.Attributes = FileAttributes.Normal;
+                }
+            }
+
+            //ディレクトリ内のすべてのディレクトリに対して、再帰的に同じ処理を行う
+            foreach (DirectoryInfo subDirInfo in dirInfo.GetDirectories())
+            {
+                RemoveReadonlyAttribute(subDirInfo);
+            }
+        }
+
+        public void DeleteBrMfInfoReg()
+        {
+            RemoveBrMfInfo brMfInfo = new RemoveBrMfInfo(ModelIFKey);
+            brMfInfo.RemoveModelIFKey();
+        }
+
+        /// <summary>
+        /// Get command line data
+        /// </summary>
+        public static string GetCommandLineData(string targetKey)
+        {
+            var retVal = string.Empty;
+
+            string[] cmdLineargs = Environment.GetCommandLineArgs();
+
+            foreach (string arg in cmdLineargs)
+            {
+                if (arg.StartsWith(targetKey, StringComparison.OrdinalIgnoreCase) && arg.Contains('='))
+                {
+                    retVal = arg.Split('=')[1];
+                    break;
+                }
+            }
+
+            return retVal;
+        }
+    }
+}
