@@ -68,6 +68,26 @@ namespace FendaTix.Tests
             return path;
         }
 
+        /// <summary>
+        /// Run the uninstall with the command line given, as the program does after OK, and return what it printed.
+        /// </summary>
+        public string Uninstall(string modelIFKey, string companyName)
+        {
+            var startInfo = new ProcessStartInfo(typeof(Runner).Assembly.Location, "/ModelIFKey=" + modelIFKey + " /CompanyName=" + companyName)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                WorkingDirectory = Root,
+            };
+            using (Process process = Process.Start(startInfo))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                Assert.True(process.ExitCode == 0, output);
+                return output;
+            }
+        }
+
         public void Dispose()
         {
             Environment.CurrentDirectory = previousDirectory;
