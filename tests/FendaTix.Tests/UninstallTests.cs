@@ -12,6 +12,9 @@ namespace FendaTix.Tests
         private const string MsiInstalled = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\";
         private const string AppVersion = @"SOFTWARE\Brother\Brother MFL-Pro\ApplicationVersion\";
 
+        // Not Brother, for which FendaTix writes its logs into the machine's folders.
+        private const string Company = "Oem";
+
         /// <summary>
         /// Lay a model of the company with its series' driver MSI, its fax driver MSI and its series' user guide.
         /// </summary>
@@ -31,31 +34,31 @@ namespace FendaTix.Tests
         {
             using (Host host = new Host())
             {
-                LayModel(host, "Brother", "modela", "S1", "A");
-                LayModel(host, "Brother", "modelb", "S2", "B");
+                LayModel(host, Company, "modela", "S1", "A");
+                LayModel(host, Company, "modelb", "S2", "B");
                 string twainPath = Path.GetDirectoryName(host.File("twain-a/driver.ds"));
                 host.Key(BrMfInfo + "modela", "PrinterDrvName", "Brother MFC-A Printer", "PSDrvName", "Brother MFC-A BR-Script3",
                          "NetScnHardwareID", "NSA", "TwainPath", twainPath, "ScannerType", 1);
                 host.Key(@"SOFTWARE\Brother\SoftwareUpdateNotification\Brother MFC-A Printer");
                 string brotherHelpPath = host.File("BrotherHelp/BrHelp.exe");
-                host.Key(InstInfo + @"Brother\BrotherHelp", "Path", brotherHelpPath);
+                host.Key(InstInfo + Company + @"\BrotherHelp", "Path", brotherHelpPath);
                 host.Key(@"SOFTWARE\Brother\ControlCenter\4.x\Model List", "LastInst", "modela");
                 host.Key(@"SOFTWARE\Brother\ControlCenter\4.x\Model List\modela");
-                host.Key(InstInfo + @"Brother\BrLauncher", "Path", Path.Combine(host.Root, "brlauncher"));
+                host.Key(InstInfo + Company + @"\BrLauncher", "Path", Path.Combine(host.Root, "brlauncher"));
                 host.File("brlauncher/modela.ini");
                 host.File("brlauncher/modelb.ini");
-                host.Key(InstInfo + @"Brother\PCFaxReceive", "Path", host.File("pcfax/BrPcFaxRx.exe"));
+                host.Key(InstInfo + Company + @"\PCFaxReceive", "Path", host.File("pcfax/BrPcFaxRx.exe"));
                 string pcFaxIni = host.File("pcfax/Pc-FaxRX.ini", "[modela]\nLine=1\n[modelb]\nLine=2\n");
                 File.Copy(Path.Combine(Path.GetDirectoryName(typeof(Host).Assembly.Location), "PCFaxReceive", "IniFileOperator.dll"),
                           Path.Combine(host.Root, "pcfax", "IniFileOperator.dll"));
                 host.Key(InstInfo + @"Common\RemoteSetup", "Path", host.File("remotesetup/BrRemoteSetup.exe"));
                 string remoteSetupIni = host.File("remotesetup/Brmfrsif.ini", "[modela]\nIP=1\n[modelb]\nIP=2\n");
                 host.Key(AppVersion + "MFC-modela");
-                host.File("Brother/CreativeCenter/CreativeCenter.exe");
+                host.File(Company + "/CreativeCenter/CreativeCenter.exe");
                 host.File("Brother Creative Center.lnk");
-                File.SetAttributes(Path.Combine(host.Root, "Brother", "UserGuide", "S1", "guide.pdf"), FileAttributes.ReadOnly);
+                File.SetAttributes(Path.Combine(host.Root, Company, "UserGuide", "S1", "guide.pdf"), FileAttributes.ReadOnly);
 
-                string output = host.Uninstall("modela", "Brother");
+                string output = host.Uninstall("modela", Company);
 
                 Assert.Contains("BrRemPnP.exe -u modela", output);
                 Assert.Contains("BrNsInst.dll UninstallNetworkScanner(NSA)", output);
@@ -72,13 +75,13 @@ namespace FendaTix.Tests
                 Assert.False(host.KeyExists(MsiInstalled + "{P-S1}"));
                 Assert.False(host.KeyExists(MsiInstalled + "{FAX-A}"));
                 Assert.True(host.KeyExists(MsiInstalled + "{P-S2}"));
-                Assert.False(host.KeyExists(InstInfo + @"ModelList\Brother\modela"));
-                Assert.True(host.KeyExists(InstInfo + @"ModelList\Brother\modelb"));
+                Assert.False(host.KeyExists(InstInfo + @"ModelList\" + Company + @"\modela"));
+                Assert.True(host.KeyExists(InstInfo + @"ModelList\" + Company + @"\modelb"));
                 Assert.False(host.KeyExists(AppVersion + "MFC-modela"));
-                Assert.False(Directory.Exists(Path.Combine(host.Root, "Brother", "CreativeCenter")));
+                Assert.False(Directory.Exists(Path.Combine(host.Root, Company, "CreativeCenter")));
                 Assert.False(File.Exists(Path.Combine(host.Root, "Brother Creative Center.lnk")));
-                Assert.False(Directory.Exists(Path.Combine(host.Root, "Brother", "UserGuide", "S1")));
-                Assert.True(Directory.Exists(Path.Combine(host.Root, "Brother", "UserGuide", "S2")));
+                Assert.False(Directory.Exists(Path.Combine(host.Root, Company, "UserGuide", "S1")));
+                Assert.True(Directory.Exists(Path.Combine(host.Root, Company, "UserGuide", "S2")));
                 Assert.False(host.KeyExists(BrMfInfo + "modela"));
                 Assert.True(host.KeyExists(BrMfInfo + "modelb"));
             }
@@ -89,29 +92,29 @@ namespace FendaTix.Tests
         {
             using (Host host = new Host())
             {
-                LayModel(host, "Brother", "modela", "S1", "A");
-                LayModel(host, "Brother", "modelb", "S1", "A");
+                LayModel(host, Company, "modela", "S1", "A");
+                LayModel(host, Company, "modelb", "S1", "A");
                 LayModel(host, "Other", "modelc", "S3", "C");
                 host.Key(BrMfInfo + "modelb", "ScannerType", 2);
-                host.Key(InstInfo + @"Brother\BrLauncher", "ProductCode", "{BRL}");
+                host.Key(InstInfo + Company + @"\BrLauncher", "ProductCode", "{BRL}");
                 host.Key(MsiInstalled + "{BRL}");
                 host.Key(InstInfo + @"Common\BrMfIfInst", "ProductCode", "{COMMON}");
                 host.Key(MsiInstalled + "{COMMON}");
 
-                host.Uninstall("modela", "Brother");
+                host.Uninstall("modela", Company);
                 Assert.True(host.KeyExists(MsiInstalled + "{P-S1}"));
                 Assert.True(host.KeyExists(MsiInstalled + "{FAX-A}"));
-                Assert.True(File.Exists(Path.Combine(host.Root, "Brother", "UserGuide", "S1", "guide.pdf")));
-                Assert.False(host.KeyExists(InstInfo + @"ModelList\Brother\modela"));
+                Assert.True(File.Exists(Path.Combine(host.Root, Company, "UserGuide", "S1", "guide.pdf")));
+                Assert.False(host.KeyExists(InstInfo + @"ModelList\" + Company + @"\modela"));
                 Assert.True(host.KeyExists(MsiInstalled + "{BRL}"));
 
-                string output = host.Uninstall("ALL", "Brother");
+                string output = host.Uninstall("ALL", Company);
                 Assert.Contains("SetStMonScnReg.dll RemoveStsmonReg(modelb)", output);
                 Assert.False(host.KeyExists(MsiInstalled + "{P-S1}"));
                 Assert.False(host.KeyExists(MsiInstalled + "{FAX-A}"));
-                Assert.False(Directory.Exists(Path.Combine(host.Root, "Brother", "UserGuide")));
+                Assert.False(Directory.Exists(Path.Combine(host.Root, Company, "UserGuide")));
                 Assert.False(host.KeyExists(MsiInstalled + "{BRL}"));
-                Assert.False(host.KeyExists(InstInfo + @"ModelList\Brother"));
+                Assert.False(host.KeyExists(InstInfo + @"ModelList\" + Company));
                 Assert.True(host.KeyExists(MsiInstalled + "{COMMON}"));
 
                 host.Uninstall("ALL", "Other");
@@ -130,16 +133,16 @@ namespace FendaTix.Tests
                 host.Key(AppVersion + "MFC-A");
                 host.Key(AppVersion + @"Common\CC4", "InstallCount", 2);
                 host.Key(AppVersion + @"Common\FXT", "InstallCount", 1);
-                host.Key(InstInfo + @"Brother\PCFaxTx");
+                host.Key(InstInfo + Company + @"\PCFaxTx");
 
-                RemoveAppUpdate.RemoveInfo("Brother", "MFC-A");
+                RemoveAppUpdate.RemoveInfo(Company, "MFC-A");
                 Assert.True(host.KeyExists(AppVersion + "MFC-A"));
                 Assert.Equal(1, host.Value(AppVersion + @"Common\CC4", "InstallCount"));
                 Assert.Equal(1, host.Value(AppVersion + @"Common\FXT", "InstallCount"));
 
                 Registry.LocalMachine.DeleteSubKeyTree(BrMfInfo + "modelb");
-                Registry.LocalMachine.DeleteSubKeyTree(InstInfo + @"Brother\PCFaxTx");
-                RemoveAppUpdate.RemoveInfo("Brother", "MFC-A");
+                Registry.LocalMachine.DeleteSubKeyTree(InstInfo + Company + @"\PCFaxTx");
+                RemoveAppUpdate.RemoveInfo(Company, "MFC-A");
                 Assert.False(host.KeyExists(AppVersion + "MFC-A"));
                 Assert.False(host.KeyExists(AppVersion + "Common"));
             }
