@@ -9,7 +9,7 @@ namespace SetupCommonLib
     {
         public enum INSTALLUILEVEL
         {
-            INSTALLUILEVEL_NONE = 2
+            INSTALLUILEVEL_NONE
         }
 
         private const string REG_KEY_UNINSTALL = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\";

@@ -91,10 +91,6 @@ namespace FendaTix.Tests
         public void Dispose()
         {
             Environment.CurrentDirectory = previousDirectory;
-            foreach (string path in Directory.GetFileSystemEntries(Root, "*", SearchOption.AllDirectories))
-            {
-                System.IO.File.SetAttributes(path, FileAttributes.Normal);
-            }
             Directory.Delete(Root, true);
             Registry.LocalMachine.DeleteSubKeyTree("SOFTWARE", false);
         }
