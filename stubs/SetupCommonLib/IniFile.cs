@@ -25,7 +25,7 @@ namespace SetupCommonLib
             {
                 List<string> lines = ReadLines();
                 int start = lines.FindIndex(line => Same(SectionName(line), section));
-                int at = start < 0 ? -1 : lines.FindIndex(start + 1, SectionEnd(lines, start) - start - 1, line => Same(KeyName(line), key));
+                int at = KeyLine(lines, start, key);
                 return at < 0 ? string.Empty : lines[at].Substring(lines[at].IndexOf('=') + 1).Trim();
             }
             set
@@ -44,7 +44,7 @@ namespace SetupCommonLib
                 else
                 {
                     int end = SectionEnd(lines, start);
-                    int at = key == null ? -1 : lines.FindIndex(start + 1, end - start - 1, line => Same(KeyName(line), key));
+                    int at = KeyLine(lines, start, key);
                     if (key == null)
                     {
                         lines.RemoveRange(start, end - start);
@@ -77,6 +77,14 @@ namespace SetupCommonLib
         private List<string> ReadLines()
         {
             return File.Exists(path) ? File.ReadAllLines(path).ToList() : new List<string>();
+        }
+
+        /// <summary>
+        /// Index of the key's line in the section starting at start, -1 when the section or the key is absent.
+        /// </summary>
+        private static int KeyLine(List<string> lines, int start, string key)
+        {
+            return start < 0 || key == null ? -1 : lines.FindIndex(start + 1, SectionEnd(lines, start) - start - 1, line => Same(KeyName(line), key));
         }
 
         private static int SectionEnd(List<string> lines, int start)
