@@ -25,7 +25,7 @@ namespace FendaTix.Tests
                 Process statusMonitor = StartNamed(host, "BrStMonW");
                 Process brotherHelp = StartNamed(host, "BrHelpApp");
 
-                CloseApplication.CloseStaturMonitor();
+                CloseApplication.CloseStatusMonitor();
                 CloseApplication.CloseBrotherHelp("Other");
                 Assert.True(SpinWait.SpinUntil(() => statusMonitor.HasExited, 5000));
                 Assert.False(brotherHelp.HasExited);

@@ -16,18 +16,18 @@ namespace FendaTix
             public const string BRLAUNCHER = "BrLauncher";
         }
 
-        public static void CloseStaturMonitor()
+        public static void CloseStatusMonitor()
         {
             KillProcesses(InConstants.STATUS_MONITOR);
         }
 
-        public static void CloseControlCente4()
+        public static void CloseControlCenter4()
         {
             KillProcesses(InConstants.CC4_BOOT);
             KillProcesses(InConstants.CC4_CONTROL_CENTER);
         }
 
-        public static void CloseBrLauncer(string companyName)
+        public static void CloseBrLauncher(string companyName)
         {
             if (!string.IsNullOrEmpty(RemoveInstalledInformation.GetMsiPackageRegInfo(companyName, "BrLauncher", "Path")))
             {

@@ -5,7 +5,7 @@ namespace FendaTix
 {
     public class RemoveRemoteSetup
     {
-        private static class InConstans
+        private static class InConstants
         {
             public const string BRMFRSIF_INI = "Brmfrsif.ini";
         }
@@ -15,7 +15,7 @@ namespace FendaTix
         /// </summary>
         public static void DeleteBrMfRsIfIniInfo(string folderPath, string section)
         {
-            string iniFilePath = Path.Combine(folderPath, InConstans.BRMFRSIF_INI);
+            string iniFilePath = Path.Combine(folderPath, InConstants.BRMFRSIF_INI);
 
             if (File.Exists(iniFilePath))
             {

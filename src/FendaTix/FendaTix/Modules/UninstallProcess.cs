@@ -60,9 +60,9 @@ namespace FendaTix
         /// </summary>
         public void CloseApplications()
         {
-            CloseApplication.CloseStaturMonitor();
-            CloseApplication.CloseControlCente4();
-            CloseApplication.CloseBrLauncer(CompanyName);
+            CloseApplication.CloseStatusMonitor();
+            CloseApplication.CloseControlCenter4();
+            CloseApplication.CloseBrLauncher(CompanyName);
             CloseApplication.CloseBrotherHelp(CompanyName);
         }
 
