@@ -30,7 +30,7 @@ namespace FendaTix
         /// <returns>List of ModelIf key.</returns>
         public static List<string> EnumrateModelIFKey(string companyName)
         {
-            return SetupCommonLib.HandleRegistry.EnumrateLocalMachineSubKeyNames(@"SOFTWARE\Brother\InstalledInformation\ModelList" + @"\" + companyName);
+            return SetupCommonLib.HandleRegistry.EnumrateLocalMachineSubKeyNames(InConstants.REG_KEY_MODELLIST + @"\" + companyName);
         }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace FendaTix
         /// <returns>List of Company key.</returns>
         public static List<string> EnumrateCompanyKey()
         {
-            return SetupCommonLib.HandleRegistry.EnumrateLocalMachineSubKeyNames(@"SOFTWARE\Brother\InstalledInformation\ModelList");
+            return SetupCommonLib.HandleRegistry.EnumrateLocalMachineSubKeyNames(InConstants.REG_KEY_MODELLIST);
         }
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace FendaTix
         /// <returns>List of MSI package key.</returns>
         public static List<string> EnumrateMsiPackageKey(string companyName)
         {
-            return SetupCommonLib.HandleRegistry.EnumrateLocalMachineSubKeyNames(@"SOFTWARE\Brother\InstalledInformation" + @"\" + companyName);
+            return SetupCommonLib.HandleRegistry.EnumrateLocalMachineSubKeyNames(InConstants.REG_KEY_INSTINFO + @"\" + companyName);
         }
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace FendaTix
         /// <returns>Registry value.</returns>
         public static string GetMsiPackageRegInfo(string companyName, string msiPackageKey, string name)
         {
-            return SetupCommonLib.HandleRegistry.GetLocalMachineRegistryValue<string>(@"SOFTWARE\Brother\InstalledInformation" + @"\" + companyName + @"\" + msiPackageKey, name);
+            return SetupCommonLib.HandleRegistry.GetLocalMachineRegistryValue<string>(InConstants.REG_KEY_INSTINFO + @"\" + companyName + @"\" + msiPackageKey, name);
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace FendaTix
         public static bool RemoveModelIFKey(string companyName, string modelIFKey)
         {
             bool res = false;
-            string registryKey = @"SOFTWARE\Brother\InstalledInformation\ModelList" + @"\" + companyName + @"\" + modelIFKey;
+            string registryKey = InConstants.REG_KEY_MODELLIST + @"\" + companyName + @"\" + modelIFKey;
             if (SetupCommonLib.HandleRegistry.CheckLocalMachineRegistryKeyExist(registryKey))
             {
                 res = SetupCommonLib.HandleRegistry.DeleteLocalMachineRegistryKeyTree(registryKey, false);
@@ -84,7 +84,7 @@ namespace FendaTix
         public static bool RemoveCompanyKey(string companyName)
         {
             bool res = false;
-            string registryKey = @"SOFTWARE\Brother\InstalledInformation\ModelList" + @"\" + companyName;
+            string registryKey = InConstants.REG_KEY_MODELLIST + @"\" + companyName;
             if (SetupCommonLib.HandleRegistry.CheckLocalMachineRegistryKeyExist(registryKey))
             {
                 res = SetupCommonLib.HandleRegistry.DeleteLocalMachineRegistryKeyTree(registryKey, false);
@@ -99,7 +99,7 @@ namespace FendaTix
         public static bool RemoveModelListKey()
         {
             bool res = false;
-            string registryKey = @"SOFTWARE\Brother\InstalledInformation\ModelList";
+            string registryKey = InConstants.REG_KEY_MODELLIST;
             if (SetupCommonLib.HandleRegistry.CheckLocalMachineRegistryKeyExist(registryKey))
             {
                 res = SetupCommonLib.HandleRegistry.DeleteLocalMachineRegistryKeyTree(registryKey, false);
@@ -114,7 +114,7 @@ namespace FendaTix
         /// <returns>true：Existence, False：No existence</returns>
         public static bool CheckFeatureKeyExist(string companyName, string featureKey)
         {
-            return SetupCommonLib.HandleRegistry.CheckLocalMachineRegistryKeyExist(@"SOFTWARE\Brother\InstalledInformation" + @"\" + companyName + @"\" + featureKey);
+            return SetupCommonLib.HandleRegistry.CheckLocalMachineRegistryKeyExist(InConstants.REG_KEY_INSTINFO + @"\" + companyName + @"\" + featureKey);
         }
 
         /// <summary>
@@ -124,7 +124,7 @@ namespace FendaTix
         /// <returns>true：Existence, False：No existence</returns>
         public static bool CheckCompanyKeyExist(string companyName)
         {
-            return SetupCommonLib.HandleRegistry.CheckLocalMachineRegistryKeyExist(@"SOFTWARE\Brother\InstalledInformation" + @"\" + companyName);
+            return SetupCommonLib.HandleRegistry.CheckLocalMachineRegistryKeyExist(InConstants.REG_KEY_INSTINFO + @"\" + companyName);
         }
     }
 }
