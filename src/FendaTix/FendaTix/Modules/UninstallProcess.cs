@@ -80,7 +80,7 @@ namespace FendaTix
 
             // スキャナドライバを削除する
             RemoveBrMfInfo brMfInfo = new RemoveBrMfInfo(ModelIFKey);
-            string netScnHardwareID = brMfInfo.GetBrMfInfoStringValue("NetScnHardwareID");
+            string netScnHardwareID = brMfInfo.GetBrMfInfoStringValue(RemoveBrMfInfo.OpenConstants.NETSCN_HARDWAREID);
 
             if (!string.IsNullOrEmpty(netScnHardwareID))
             {
@@ -93,7 +93,7 @@ namespace FendaTix
             }
 
             // TWAIN フォルダ下のドライバを削除する
-            string drvPath = brMfInfo.GetBrMfInfoStringValue("TwainPath");
+            string drvPath = brMfInfo.GetBrMfInfoStringValue(RemoveBrMfInfo.OpenConstants.TWAIN_PATH);
             if (Directory.Exists(drvPath))
             {
                 try
@@ -112,7 +112,7 @@ namespace FendaTix
         {
             RemoveBrMfInfo brMfInfo = new RemoveBrMfInfo(ModelIFKey);
 
-            int scannerType = brMfInfo.GetBrMfInfoIntValue("ScannerType");
+            int scannerType = brMfInfo.GetBrMfInfoIntValue(RemoveBrMfInfo.OpenConstants.SCANNER_TYPE);
 
             if (scannerType == 2)
             {
@@ -121,13 +121,13 @@ namespace FendaTix
             }
 
             // PCL
-            string pCLDrvName = brMfInfo.GetBrMfInfoStringValue("PrinterDrvName");
+            string pCLDrvName = brMfInfo.GetBrMfInfoStringValue(RemoveBrMfInfo.OpenConstants.PRINTER_DRIVER_NAME);
             if (!string.IsNullOrEmpty(pCLDrvName))
             {
                 RemoveStatusMonitor.RemoveRegistry(pCLDrvName);
             }
             // PS
-            string pSDrvName = brMfInfo.GetBrMfInfoStringValue("PSDrvName");
+            string pSDrvName = brMfInfo.GetBrMfInfoStringValue(RemoveBrMfInfo.OpenConstants.PS_DRIVER_NAME);
             if (!string.IsNullOrEmpty(pSDrvName))
             {
                 RemoveStatusMonitor.RemoveRegistry(pSDrvName);
@@ -139,14 +139,14 @@ namespace FendaTix
             RemoveBrMfInfo brMfInfo = new RemoveBrMfInfo(ModelIFKey);
 
             // PCL
-            string pCLDrvName = brMfInfo.GetBrMfInfoStringValue("PrinterDrvName");
+            string pCLDrvName = brMfInfo.GetBrMfInfoStringValue(RemoveBrMfInfo.OpenConstants.PRINTER_DRIVER_NAME);
             if (!string.IsNullOrEmpty(pCLDrvName))
             {
                 RemoveSoftwareUpdateNotification.RemoveRegistry(pCLDrvName);
             }
 
             // PS
-            string pSDrvName = brMfInfo.GetBrMfInfoStringValue("PSDrvName");
+            string pSDrvName = brMfInfo.GetBrMfInfoStringValue(RemoveBrMfInfo.OpenConstants.PS_DRIVER_NAME);
             if (!string.IsNullOrEmpty(pSDrvName))
             {
                 RemoveSoftwareUpdateNotification.RemoveRegistry(pSDrvName);
@@ -213,7 +213,7 @@ namespace FendaTix
         {
             // アンインストール対象モデルの情報を取得する
             RemoveBrMfInfo brMfInfo = new RemoveBrMfInfo(ModelIFKey);
-            string seriesId = brMfInfo.GetBrMfInfoStringValue("SeriesID");
+            string seriesId = brMfInfo.GetBrMfInfoStringValue(RemoveBrMfInfo.OpenConstants.SERIESID);
 
             // ドライバMSIの削除
             if (!RemoveBrMfInfo.CheckSameSeriesModelExist(seriesId))
@@ -222,7 +222,7 @@ namespace FendaTix
             }
 
             // FAXドライバMSIの削除
-            string faxDrvVersion = brMfInfo.GetBrMfInfoStringValue("FaxDrvVersion");
+            string faxDrvVersion = brMfInfo.GetBrMfInfoStringValue(RemoveBrMfInfo.OpenConstants.FAXDRV_VERSION);
             if (!RemoveBrMfInfo.CheckSameFaxDrvVerModelExist(faxDrvVersion))
             {
                 RemoveMsiPackage.RemoveFaxDriverMsiPackage(CompanyName, faxDrvVersion);
@@ -259,7 +259,7 @@ namespace FendaTix
         public void DeleteAppUpdateReg()
         {
             RemoveBrMfInfo brMfInfo = new RemoveBrMfInfo(ModelIFKey);
-            string modelName = brMfInfo.GetBrMfInfoStringValue("ModelName");
+            string modelName = brMfInfo.GetBrMfInfoStringValue(RemoveBrMfInfo.OpenConstants.MODEL_NAME);
             if (!string.IsNullOrEmpty(modelName))
             {
                 RemoveAppUpdate.RemoveInfo(CompanyName, modelName);
@@ -308,7 +308,7 @@ namespace FendaTix
         public void DeleteUserGuide()
         {
             RemoveBrMfInfo brMfInfo = new RemoveBrMfInfo(ModelIFKey);
-            string seriesId = brMfInfo.GetBrMfInfoStringValue("SeriesID");
+            string seriesId = brMfInfo.GetBrMfInfoStringValue(RemoveBrMfInfo.OpenConstants.SERIESID);
 
             // マニュアルの削除
             if (!RemoveBrMfInfo.CheckSameSeriesModelExist(seriesId))
