@@ -21,15 +21,15 @@ namespace FendaTix
             if (Directory.Exists(brLauncherPath))
             {
                 // Acquire all files matching XXXXXXXXXXX.ini
-                string[] dirs = Directory.GetFiles(brLauncherPath, modelIFKey + ".ini");
+                string[] iniFiles = Directory.GetFiles(brLauncherPath, modelIFKey + ".ini");
 
                 // When one or more files are acquired
-                if (dirs.Length > 0)
+                if (iniFiles.Length > 0)
                 {
                     // Delete XXXXXXXXXXX.ini
-                    foreach (var dir in dirs)
+                    foreach (var iniFile in iniFiles)
                     {
-                        File.Delete(dir);
+                        File.Delete(iniFile);
                     }
 
                     res = true;

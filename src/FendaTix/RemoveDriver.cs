@@ -42,13 +42,13 @@ namespace FendaTix
             string command = "-u " //Uninstall
                            + @"""" + (modelIFKey ?? string.Empty).Replace(@"""", @"\""") + @""""; //Model IF Key
 
-            string brMsiInstPath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), InConstants.BRREMPNP_EXE);
+            string brRemPnPPath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), InConstants.BRREMPNP_EXE);
 
             // Execute BrRemPnP.exe
             System.Diagnostics.Process hProcess = null;
             try
             {
-                hProcess = System.Diagnostics.Process.Start(brMsiInstPath, command);
+                hProcess = System.Diagnostics.Process.Start(brRemPnPPath, command);
                 hProcess.WaitForExit();
 
                 // Assume success if hProcess has exited.

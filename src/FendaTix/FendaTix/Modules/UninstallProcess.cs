@@ -32,22 +32,22 @@ namespace FendaTix
 
         public List<string> EnumrateTargetModelIFKey()
         {
-            List<string> modelIFKeylist = new List<string>();
+            List<string> modelIFKeyList = new List<string>();
 
             if (!string.IsNullOrEmpty(GetCommandLineData(CmdLineConstants.ModelIFKey)) &&
                 !string.IsNullOrEmpty(CompanyName))
             {
                 if (string.Equals(GetCommandLineData(CmdLineConstants.ModelIFKey), "ALL", StringComparison.OrdinalIgnoreCase))
                 {
-                    modelIFKeylist.AddRange(RemoveInstalledInformation.EnumrateModelIFKey(CompanyName));
+                    modelIFKeyList.AddRange(RemoveInstalledInformation.EnumrateModelIFKey(CompanyName));
                 }
                 else
                 {
-                    modelIFKeylist.Add(GetCommandLineData(CmdLineConstants.ModelIFKey));
+                    modelIFKeyList.Add(GetCommandLineData(CmdLineConstants.ModelIFKey));
                 }
             }
 
-            return modelIFKeylist;
+            return modelIFKeyList;
         }
 
         public void SetModelIFKey(string modelIFKey)
@@ -121,16 +121,16 @@ namespace FendaTix
             }
 
             // PCL
-            string pCLDrvName = brMfInfo.GetBrMfInfoStringValue(RemoveBrMfInfo.OpenConstants.PRINTER_DRIVER_NAME);
-            if (!string.IsNullOrEmpty(pCLDrvName))
+            string pclDrvName = brMfInfo.GetBrMfInfoStringValue(RemoveBrMfInfo.OpenConstants.PRINTER_DRIVER_NAME);
+            if (!string.IsNullOrEmpty(pclDrvName))
             {
-                RemoveStatusMonitor.RemoveRegistry(pCLDrvName);
+                RemoveStatusMonitor.RemoveRegistry(pclDrvName);
             }
             // PS
-            string pSDrvName = brMfInfo.GetBrMfInfoStringValue(RemoveBrMfInfo.OpenConstants.PS_DRIVER_NAME);
-            if (!string.IsNullOrEmpty(pSDrvName))
+            string psDrvName = brMfInfo.GetBrMfInfoStringValue(RemoveBrMfInfo.OpenConstants.PS_DRIVER_NAME);
+            if (!string.IsNullOrEmpty(psDrvName))
             {
-                RemoveStatusMonitor.RemoveRegistry(pSDrvName);
+                RemoveStatusMonitor.RemoveRegistry(psDrvName);
             }
         }
 
@@ -139,17 +139,17 @@ namespace FendaTix
             RemoveBrMfInfo brMfInfo = new RemoveBrMfInfo(ModelIFKey);
 
             // PCL
-            string pCLDrvName = brMfInfo.GetBrMfInfoStringValue(RemoveBrMfInfo.OpenConstants.PRINTER_DRIVER_NAME);
-            if (!string.IsNullOrEmpty(pCLDrvName))
+            string pclDrvName = brMfInfo.GetBrMfInfoStringValue(RemoveBrMfInfo.OpenConstants.PRINTER_DRIVER_NAME);
+            if (!string.IsNullOrEmpty(pclDrvName))
             {
-                RemoveSoftwareUpdateNotification.RemoveRegistry(pCLDrvName);
+                RemoveSoftwareUpdateNotification.RemoveRegistry(pclDrvName);
             }
 
             // PS
-            string pSDrvName = brMfInfo.GetBrMfInfoStringValue(RemoveBrMfInfo.OpenConstants.PS_DRIVER_NAME);
-            if (!string.IsNullOrEmpty(pSDrvName))
+            string psDrvName = brMfInfo.GetBrMfInfoStringValue(RemoveBrMfInfo.OpenConstants.PS_DRIVER_NAME);
+            if (!string.IsNullOrEmpty(psDrvName))
             {
-                RemoveSoftwareUpdateNotification.RemoveRegistry(pSDrvName);
+                RemoveSoftwareUpdateNotification.RemoveRegistry(psDrvName);
             }
         }
 
@@ -172,11 +172,11 @@ namespace FendaTix
 
         public void DeleteBrLauncherInfo()
         {
-            string brLauncherIniPath = RemoveInstalledInformation.GetMsiPackageRegInfo(CompanyName, "BrLauncher", "Path");
+            string brLauncherPath = RemoveInstalledInformation.GetMsiPackageRegInfo(CompanyName, "BrLauncher", "Path");
 
-            if (!string.IsNullOrEmpty(brLauncherIniPath))
+            if (!string.IsNullOrEmpty(brLauncherPath))
             {
-                RemoveBrLauncher.RemoveIniFile(ModelIFKey, brLauncherIniPath);
+                RemoveBrLauncher.RemoveIniFile(ModelIFKey, brLauncherPath);
             }
         }
 
@@ -204,7 +204,7 @@ namespace FendaTix
 
                 if (!string.IsNullOrEmpty(folderPath))
                 {
-                    RemoveRemoteSetup.DeleteBrMfRsIfIniInfo(folderPath, (ModelIFKey));
+                    RemoveRemoteSetup.DeleteBrMfRsIfIniInfo(folderPath, ModelIFKey);
                 }
             }
         }
@@ -229,9 +229,9 @@ namespace FendaTix
             }
 
             // MSIの削除判定と各種情報の削除
-            List<string> modelIFKeylist = RemoveInstalledInformation.EnumrateModelIFKey(CompanyName);
+            List<string> modelIFKeyList = RemoveInstalledInformation.EnumrateModelIFKey(CompanyName);
             // アンインストール対象モデルが最後の1台の場合
-            if ((modelIFKeylist.Count == 1) && (string.Equals(ModelIFKey, modelIFKeylist[0], StringComparison.OrdinalIgnoreCase)))
+            if ((modelIFKeyList.Count == 1) && (string.Equals(ModelIFKey, modelIFKeyList[0], StringComparison.OrdinalIgnoreCase)))
             {
                 // 会社部品MSIの削除
                 RemoveMsiPackage.RemoveCompanyMsiPackage(CompanyName, seriesId, CompanyName);
@@ -385,9 +385,9 @@ namespace FendaTix
         {
             var retVal = string.Empty;
 
-            string[] cmdLineargs = Environment.GetCommandLineArgs();
+            string[] cmdLineArgs = Environment.GetCommandLineArgs();
 
-            foreach (string arg in cmdLineargs)
+            foreach (string arg in cmdLineArgs)
             {
                 if (arg.StartsWith(targetKey, StringComparison.OrdinalIgnoreCase) && arg.Contains('='))
                 {
