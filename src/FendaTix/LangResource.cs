@@ -22,9 +22,8 @@ namespace FendaTix
             var langId = SetupCommonLib.HandleRegistry.GetLocalMachineRegistryValue<int>(InConstants.REG_KEY_BRMFLPRO, "LangID");
 
             // Acquire the path of the resource file
-            string path = @InConstants.FILE_NAME;
             string dir = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-            string resFilePath = System.IO.Path.Combine(dir, path);
+            string resFilePath = System.IO.Path.Combine(dir, InConstants.FILE_NAME);
             if (System.IO.File.Exists(resFilePath))
             {
                 SetupCommonLib.IniFile iniFile = new SetupCommonLib.IniFile(resFilePath);

@@ -23,13 +23,12 @@ namespace FendaTix
         {
             if (IsWriteEnable(oemBrand))
             {
-                string f = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-                string p = @"\Brother\BrLog\";
-                string d = f + p;
+                string appData = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+                string brLogFolder = appData + @"\Brother\BrLog\";
 
-                if (Directory.Exists(d))
+                if (Directory.Exists(brLogFolder))
                 {
-                    outputFilePath = d + @"\" + logFileName + @".log";
+                    outputFilePath = brLogFolder + @"\" + logFileName + @".log";
                 }
             }
         }
